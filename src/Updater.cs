@@ -2,7 +2,6 @@ using System;
 using DevExpress.ExpressApp;
 using DevExpress.Xpo;
 using DevExpress.ExpressApp.Updating;
-using DevExpress.ExpressApp.Security;
 using QuabeRa.Builder.Core.BusinessObjects;
 
 

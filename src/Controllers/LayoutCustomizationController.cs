@@ -2,7 +2,6 @@ using System;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Win.Layout;
 
-using DevExpress.ExpressApp.Utils;
 using DevExpress.XtraLayout;
 
 namespace QuabeRa.Model.UI.Controllers

@@ -1,0 +1,8 @@
+using DevExpress.ExpressApp;
+
+namespace QuabeRa.Model.UI
+{
+    public sealed class ModelUIModule : ModuleBase
+    {
+    }
+}
