@@ -210,14 +210,17 @@ namespace QuabeRa.Model.UI.Tests
         [Fact]
         public void CreateSetupBuildsInstallationFolder()
         {
+            string setup = StartupPath + "/Setup/TSbuilder_1/";
+            if (Directory.Exists(setup))
+                Directory.Delete(setup, true);
             Execute<Controllers.BuildSoftwareController>(Start());
-            using (FileStream stream = File.OpenRead(StartupPath + "/Setup/TSbuilder_1/ClientConfiguration.xml"))
+            using (FileStream stream = File.OpenRead(setup + "ClientConfiguration.xml"))
             {
                 ClientConfiguration config = (ClientConfiguration)new XmlSerializer(typeof(ClientConfiguration)).Deserialize(stream);
                 Assert.Equal(1, config.SoftwareID);
                 Assert.Equal(Edition.VBForum, config.SoftwareName);
             }
-            Assert.True(File.Exists(StartupPath + "/Setup/TSbuilder_1/Test.xml"));
+            Assert.True(File.Exists(setup + "Test.xml"));
         }
 
         [Fact]
