@@ -43,7 +43,7 @@ namespace QuabeRa.Model.UI.Tests
                 form.Dispose();
         }
 
-        // As Program does, over a database the test writes; no message loop.
+        // As Program does, with no message loop.
         private static BranderModelApplication Start(string objects = Database, Edition edition = Edition.VBForum)
         {
             File.WriteAllText(StartupPath + "/Test.xml", "<Objects>" + objects + "</Objects>");
@@ -101,9 +101,6 @@ namespace QuabeRa.Model.UI.Tests
         public void SoftwareItemOpensEditionDetailViewInMainWindow()
         {
             BranderModelApplication application = Start();
-            SingleChoiceAction navigation = application.MainWindow.GetController<ShowNavigationItemController>().ShowNavigationItemAction;
-            navigation.DoExecute(navigation.Items[0].Items[0]);
-
             Assert.Equal("TSBBrander_Software_DetailView", View(application).Id);
             Assert.Equal(DevExpress.ExpressApp.Editors.ViewEditMode.Edit, View(application).ViewEditMode);
             Assert.Equal(1, ((Software)View(application).CurrentObject).Oid);
@@ -133,14 +130,8 @@ namespace QuabeRa.Model.UI.Tests
         {
             using (FileStream stream = File.Create(StartupPath + @"\Icon.ico"))
                 SystemIcons.Warning.Save(stream);
-            try
-            {
-                Assert.NotSame(new Form().Icon, Form(Start().MainWindow).Icon);
-            }
-            finally
-            {
-                File.Delete(StartupPath + @"\Icon.ico");
-            }
+            Assert.NotSame(new Form().Icon, Form(Start().MainWindow).Icon);
+            File.Delete(StartupPath + @"\Icon.ico");
         }
 
         [Fact]

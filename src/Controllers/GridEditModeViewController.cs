@@ -33,6 +33,13 @@ namespace QuabeRa.Model.UI.Controllers
             View.ControlsCreated += new EventHandler(View_ControlsCreated);
         }
 
+        protected override void OnDeactivated()
+        {
+            View.ControlsCreating -= new EventHandler(View_ControlsCreating);
+            View.ControlsCreated -= new EventHandler(View_ControlsCreated);
+            base.OnDeactivated();
+        }
+
         #endregion
 
         #region Event Handlers

@@ -29,6 +29,12 @@ namespace QuabeRa.Model.UI.Controllers
             View.ControlsCreated += new EventHandler(View_ControlsCreated);
         }
 
+        protected override void OnDeactivated()
+        {
+            View.ControlsCreated -= new EventHandler(View_ControlsCreated);
+            base.OnDeactivated();
+        }
+
         #endregion
 
         private void View_ControlsCreated(object sender, EventArgs e)

@@ -31,7 +31,9 @@ namespace QuabeRa.Model.UI.Controllers
         {
             base.OnFrameAssigned();
             // Attach to the event, if a controller gets an application frame.
-            Frame.GetController<ShowNavigationItemController>().CustomShowNavigationItem += new EventHandler<CustomShowNavigationItemEventArgs>(SoftwareDetailViewController_CustomShowNavigationItem);
+            ShowNavigationItemController controller = Frame.GetController<ShowNavigationItemController>();
+            if (controller != null)
+                controller.CustomShowNavigationItem += new EventHandler<CustomShowNavigationItemEventArgs>(SoftwareDetailViewController_CustomShowNavigationItem);
         }
 
         #endregion

@@ -60,7 +60,7 @@ namespace DevExpress.ExpressApp.Actions
         public List<ChoiceActionItem> Items { get; } = new List<ChoiceActionItem>();
         public event EventHandler<SingleChoiceActionExecuteEventArgs> Execute;
 
-        // The stand-in raises no change notifications, so there is nothing to hold back between these two.
+        // Nothing to hold back: no change events.
         public void BeginUpdate() { }
         public void EndUpdate() { }
 

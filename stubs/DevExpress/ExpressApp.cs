@@ -52,7 +52,7 @@ namespace DevExpress.ExpressApp
         public abstract void Save(DictionaryNode differences);
     }
 
-    // The user's model differences in XpoDictionaryDifferenceStore's database.
+    // Kept by XpoDictionaryDifferenceStore.
     public class ModelDifference : XPObject
     {
         public ModelDifference(Session session) : base(session) { }
@@ -115,7 +115,7 @@ namespace DevExpress.ExpressApp
             objectSpace.Session.CommitChanges();
         }
 
-        // Makes the main window and shows the first navigation item in it.
+        // Main window showing the first navigation item.
         public Window ShowMainWindow()
         {
             MainWindow = CreateWindow(true);
@@ -173,6 +173,7 @@ namespace DevExpress.ExpressApp
 
         protected internal virtual void OnFrameAssigned() { }
         protected internal virtual void OnActivated() { }
+        protected internal virtual void OnDeactivated() { }
     }
 
     public class WindowController : Controller { }
@@ -187,6 +188,8 @@ namespace DevExpress.ExpressApp
 
         internal void Activate(View view)
         {
+            if (Active)
+                OnDeactivated();
             View = view;
             Active = view.Fits(TargetViewType, TypeOfView, TargetObjectType) && (TargetViewNesting == Nesting.Any || (TargetViewNesting == Nesting.Root) == view.IsRoot);
             if (Active)
@@ -201,7 +204,7 @@ namespace DevExpress.ExpressApp
         public Frame(XafApplication application)
         {
             foreach (ModuleBase module in application.Modules)
-                foreach (Type type in module.TypesOf(typeof(Controller)))
+                foreach (Type type in module.TypesOf(this is Window ? typeof(Controller) : typeof(ViewController)))
                 {
                     Controller controller = (Controller)Activator.CreateInstance(type);
                     controller.Application = application;
@@ -386,6 +389,7 @@ namespace DevExpress.ExpressApp
             }
             foreach (DetailViewItem item in Items)
                 layout.Controls.Add(item.Control);
+            layout.BindingContext = new BindingContext();
             return layout;
         }
     }

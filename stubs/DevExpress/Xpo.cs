@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
@@ -17,10 +18,10 @@ namespace DevExpress.Xpo
         public Session(string path)
         {
             this.path = path;
-            if (!System.IO.File.Exists(path))
+            if (!File.Exists(path))
                 return;
             List<XElement> elements;
-            using (System.IO.Stream stream = System.IO.File.OpenRead(path))
+            using (Stream stream = File.OpenRead(path))
                 elements = XElement.Load(stream).Elements().ToList();
             foreach (XElement element in elements)
                 Activator.CreateInstance(FindType(element.Name.LocalName), this);
@@ -51,9 +52,7 @@ namespace DevExpress.Xpo
 
         public void CommitChanges()
         {
-            int oid = 0;
-            foreach (XPObject obj in Objects)
-                oid = Math.Max(oid, obj.Oid);
+            int oid = Objects.Select(o => o.Oid).Concat(new[] { 0 }).Max();
             XElement root = new XElement("Objects");
             foreach (XPObject obj in Objects)
             {

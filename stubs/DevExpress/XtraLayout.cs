@@ -1,5 +1,5 @@
 // Stand-in for DevExpress XtraLayout, written from its callers: items one below the other;
-// while EnableCustomizationForm is true, a right-click opens a form that hides and shows them.
+// while EnableCustomizationForm, a right-click opens a form to hide and show them.
 using System.Windows.Forms;
 
 namespace DevExpress.XtraLayout

@@ -52,6 +52,7 @@ namespace QuabeRa.Model.Brander.UI.Controllers
 
         protected override void OnActivated()
         {
+            base.OnActivated();
             if (SoftwareSingleton.SoftwareName == SoftwareSingleton.SoftwareNameType.VBForum)
             {
                 detailView = (DetailView)View;
